@@ -324,10 +324,10 @@ public class WeaponSelectionScript : MonoBehaviour,IGSSInAppPurchases  {
 		obj_Cost.gameObject.SetActive(true);
 		ConsoliAds.Instance.LogScreen("WeaponSelection Weapon Unlocked clicked");
 
-		// When cash is short nothing is deducted or unlocked; only the cost label stays visible.
+		// When cash is short nothing is deducted or unlocked; the not-enough-coins dialog opens.
 		if(totalCash < priceArray[index])
 		{
-		
+			ShowInsufficientPointDialog();
 		}else{
 
 

@@ -3,7 +3,7 @@ using System;
 
 public class ZoomAdjuster : MonoBehaviour {
 
-	bool isZoom;
+	public bool isZoom;
 	bool isZooming;
 	Rect zoomAdjustRect;
 	public Texture2D zoomAdjuster;
