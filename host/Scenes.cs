@@ -196,7 +196,7 @@ public static class Scenes
 		force.power = 10;
 		force.radius = 5;
 
-		Obj("Oil Tank", null, 8, 0, 25).AddComponent<OilTank>();
+		Obj("OilTank", null, 8, 0, 25).AddComponent<OilTank>();
 		GameObject scope = Obj("Scope Overlay", null);
 		scope.AddComponent<GUITexture>().pixelInset = new Rect(-480, -320, 960, 640);
 		scope.AddComponent<MultiresolutionObject>();

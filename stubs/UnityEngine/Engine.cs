@@ -80,9 +80,10 @@ namespace UnityEngine
 			if (!go.activeInHierarchy) return null;
 			foreach (MonoBehaviour m in go.components.OfType<MonoBehaviour>().ToList())
 			{
-				MethodInfo method = Find(m.GetType(), name, args == null ? 0 : args.Length);
+				int count = args == null ? 0 : args.Length;
+				MethodInfo method = Find(m.GetType(), name, count) ?? (count == 0 ? Find(m.GetType(), name, 1) : null);
 				if (method == null) continue;
-				object[] values = method.GetParameters().Select((p, i) => Convert(args[i], p.ParameterType)).ToArray();
+				object[] values = method.GetParameters().Select((p, i) => i < count ? Convert(args[i], p.ParameterType) : null).ToArray();
 				result = Invoke(method, m, values);
 				received = true;
 			}

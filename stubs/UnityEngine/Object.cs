@@ -115,7 +115,7 @@ namespace UnityEngine
 		public Component GetComponent(Type type) { return components.FirstOrDefault(type.IsInstanceOfType); }
 		public T GetComponent<T>() where T : Component { return (T)GetComponent(typeof(T)); }
 		public T[] GetComponents<T>() where T : Component { return components.OfType<T>().ToArray(); }
-		public T[] GetComponentsInChildren<T>() where T : Component { return Engine.Tree(this).SelectMany(g => g.GetComponents<T>()).ToArray(); }
+		public T[] GetComponentsInChildren<T>() where T : Component { return Engine.Tree(this).Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<T>()).ToArray(); }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 
