@@ -76,6 +76,7 @@ public static class Commands
 	{
 		GameObject go = words.Length > 2 ? GameObject.Find(words[1]) : null;
 		if (go == null) { Console.WriteLine(words.Length > 2 ? "no active object " + words[1] : Help); return; }
+		if (typeof(IGSSInAppPurchases).GetMethod(words[2]) != null) { Console.WriteLine("only the store answers a purchase"); return; }
 		object[] args = new object[0];
 		if (words.Length > 3)
 		{

@@ -204,6 +204,7 @@ namespace UnityEngine
 		public AudioRolloffMode rolloffMode;
 
 		public void Play() { PlayOneShot(clip); }
+		/// <summary>A sound here is a printed line, so there is nothing left playing to stop.</summary>
 		public void Stop() { }
 		public void PlayOneShot(AudioClip sound) { Console.WriteLine("[sound] " + name + ": " + (sound ? sound.name : "(no clip)")); }
 	}
