@@ -25,8 +25,10 @@ public class Level1Tests : SceneTest
 		Assert.True(Deer(1).transform.GetChild(0).animation.IsPlaying("Surprised"));
 		Run("wait 1");
 		Assert.Equal("Running", Deer(2).tag);
+		Run("wait 2");
+		Assert.InRange(Deer(1).transform.localEulerAngles.y, 314, 318);
 		Assert.False(GameConstants.isGameOver);
-		Run("wait 5");
+		Run("wait 3");
 		Assert.Equal(Find("fleePoint3").transform.position, Deer(3).transform.position);
 		Assert.True(GameConstants.isGameOver);
 		Assert.Contains("Mission failed", Printed);

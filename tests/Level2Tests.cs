@@ -22,6 +22,7 @@ public class Level2Tests : SceneTest
 		Assert.Equal(1, Time.timeScale);
 		Assert.Contains("[sound] Proxy Handler: player death", Printed);
 		Run("wait 2");
+		Assert.Equal(30, Find("Player").transform.localEulerAngles.z, 1);
 		Assert.True(GameConstants.isGameOver);
 	}
 
