@@ -57,7 +57,10 @@ public static class Commands
 		}
 	}
 
-	/// <summary>The pointer onto the object's screen point, the button down one frame and up the next.</summary>
+	/// <summary>
+	/// The pointer onto the object's screen point, the button down one frame and up the next; a frame
+	/// first lets buttons that have just appeared run Start, which moves them to their screen place.
+	/// </summary>
 	static void Click(string name)
 	{
 		Engine.Frame();
