@@ -36,9 +36,9 @@ namespace UnityEngine
 			foreach (Component c in from.components.Skip(1))
 			{
 				Component n = go.Add(c.GetType());
-				for (Type t = c.GetType(); t != typeof(Component); t = t.BaseType)
+				for (Type t = c.GetType(); t != typeof(Component) && t != typeof(MonoBehaviour); t = t.BaseType)
 					foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-						if (t != typeof(MonoBehaviour)) f.SetValue(n, f.GetValue(c));
+						f.SetValue(n, f.GetValue(c));
 			}
 			foreach (Transform child in from.transform.children.ToList()) Clone(child.gameObject, go.transform);
 			return go;
