@@ -205,6 +205,17 @@ public static class Scenes
 		demo.button = new Texture2D(120, 60) { name = "button" };
 	}
 
+	/// <summary>The animal's model cycles Idle and Idle2, each played numToPlay times.</summary>
+	static void Cycle(GameObject animal, int[] numToPlay, float[] animSpeed, AudioClip[] sounds)
+	{
+		DinoAnimationScript cycle = animal.transform.GetChild(0).gameObject.AddComponent<DinoAnimationScript>();
+		cycle.animations = new[] { "Idle", "Idle2" };
+		cycle.numToPlay = numToPlay;
+		cycle.animSpeed = animSpeed;
+		cycle.sounds = sounds;
+		cycle.isLoop = true;
+	}
+
 	static void Level2()
 	{
 		Player();
@@ -214,18 +225,8 @@ public static class Scenes
 		lion.AddComponent<AudioSource>().clip = new AudioClip { name = "lion roar" };
 		lion.AddComponent<Enemy>().facingLeft = true;
 		GameObject rex = Animal("TRexPrefab", 10, 45, ("Idle", 2, false), ("Idle2", 3, false), ("roarThreat", 2, false), ("WalkLoop", 1, true), ("Attack_Run", 1, false));
-		DinoAnimationScript lionCycle = lion.transform.GetChild(0).gameObject.AddComponent<DinoAnimationScript>();
-		lionCycle.animations = new[] { "Idle", "Idle2" };
-		lionCycle.numToPlay = new[] { 2, 1 };
-		lionCycle.animSpeed = new float[0];
-		lionCycle.sounds = new AudioClip[0];
-		lionCycle.isLoop = true;
-		DinoAnimationScript rexCycle = rex.transform.GetChild(0).gameObject.AddComponent<DinoAnimationScript>();
-		rexCycle.animations = new[] { "Idle", "Idle2" };
-		rexCycle.numToPlay = new[] { 1, 2 };
-		rexCycle.animSpeed = new[] { 1f, 1.5f };
-		rexCycle.sounds = new[] { new AudioClip { name = "TRex growl" }, null };
-		rexCycle.isLoop = true;
+		Cycle(lion, new[] { 2, 1 }, new float[0], new AudioClip[0]);
+		Cycle(rex, new[] { 1, 2 }, new[] { 1f, 1.5f }, new[] { new AudioClip { name = "TRex growl" }, null });
 		script.deers = new[] { lion, rex };
 		script.fleePoint = Points("fleePoint", new Vector3(-2, 0, 3), new Vector3(2, 0, 3));
 		script.canAttack = true;
