@@ -15,7 +15,12 @@ public static class Program
 		if (args.Contains("android")) Application.platform = RuntimePlatform.Android;
 		Scenes.Register();
 		Commands.Run("load Menu");
-		for (string line; (line = Console.ReadLine()) != null;) Commands.Run(line);
+		for (string line; (line = Console.ReadLine()) != null;)
+		{
+			// As the Unity player logs a script's exception and plays on, a command that throws is reported.
+			try { Commands.Run(line); }
+			catch (Exception e) { Console.WriteLine(e.Message); }
+		}
 	}
 }
 
@@ -106,6 +111,8 @@ public static class Commands
 		if (go.GetComponent<SpriteRenderer>()?.sprite != null) line += " sprite " + go.GetComponent<SpriteRenderer>().sprite.name;
 		if (go.animation != null && go.animation.isPlaying) line += " playing " + go.animation.Playing;
 		if (go.GetComponent<Camera>() != null) line += " fov " + go.GetComponent<Camera>().fieldOfView.ToString("0.#");
+		if (go.GetComponent<GUITexture>() != null) line += " inset " + go.GetComponent<GUITexture>().pixelInset;
+		if (!t.rotation.Equals(Quaternion.identity)) line += " rotation " + t.rotation.eulerAngles;
 		Console.WriteLine(line);
 		for (int i = 0; i < t.childCount; i++) if (t.GetChild(i).gameObject.activeSelf) Print(t.GetChild(i).gameObject, depth + 1);
 	}
