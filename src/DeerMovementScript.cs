@@ -17,6 +17,7 @@ public Transform[] movePos;
 public bool canMove;
 public bool canLookTo;
 int fleedDeersNum;
+int runningDeersNum;
 
 public bool canAttack;
 public float timeToBlur;
@@ -200,19 +201,20 @@ IEnumerator startRunning() {
 				StartCoroutine(attackAnim(runTime,deer));
 			}
 			else {
-				StartCoroutine(deerFleed(runTime));
+				runningDeersNum++;
+				StartCoroutine(deerFleed(runTime,deer));
 			}
 		}
 	}
 }
 
 /// <summary>
-/// When an unhit animal arrives, the player view is snapped down, the FPS object is told it is
-/// attacked, and canAttack is cleared.
+/// When the first unhit animal arrives, the player view is snapped down, the FPS object is told it
+/// is attacked, and canAttack is cleared, so the animals that arrive after it attack no more.
 /// </summary>
 IEnumerator attackAnim(float delay,GameObject deer) {
 	yield return new WaitForSeconds(delay);
-	if(deer.tag != "Hitted" ) {
+	if(deer.tag != "Hitted" && canAttack) {
 	
 			GameObject fps = GameObject.FindGameObjectWithTag("FPS");
 			iTween.RotateTo(fps.transform.parent.gameObject,iTween.Hash("x",29,"time",0.05f,"easetype",iTween.EaseType.linear));
@@ -282,20 +284,18 @@ void lastBulletFired() {
 }
 
 /// <summary>
-/// Counts arrivals; the mission fails once every unhit animal has fled, unless the game is already
-/// completed.
+/// Counts the arrivals of the animals sent fleeing; one hit on the way drops out of the count. The
+/// mission fails once every such animal has arrived or been hit and at least one has fled, unless
+/// the game is already completed.
 /// </summary>
-IEnumerator deerFleed(float delay) {
+IEnumerator deerFleed(float delay,GameObject fleeingDeer) {
 	 yield return new WaitForSeconds(delay);
-	fleedDeersNum++;
-	int num=0;
-	for(int i = 0;i<deers.Length;i++) {
-		GameObject deer = deers[i];
-		if(deer.tag != "Hitted") {
-			num++;
-		}
+	if(fleeingDeer.tag != "Hitted") {
+		fleedDeersNum++;
+	} else {
+		runningDeersNum--;
 	}
-	if(fleedDeersNum == num && !GameConstants.isGameCompleted) {
+	if(fleedDeersNum > 0 && fleedDeersNum == runningDeersNum && !GameConstants.isGameCompleted) {
 		gameOver();
 	}
 }

@@ -46,6 +46,27 @@ public class Level1Tests : SceneTest
 		GameConstants.isGameCompleted = true;
 		Run("send Herd startDeerRunning", "wait 8");
 		Assert.False(GameConstants.isGameOver);
+
+		// An animal still walking when alerted never flees, and the others' flight still fails the mission.
+		GameConstants.isGameCompleted = false;
+		Application.LoadLevel("Level1");
+		DeerMovementScript herd = Find("Herd").GetComponent<DeerMovementScript>();
+		herd.moveDeers = new[] { Deer(2) };
+		herd.movePos = new[] { Find("movePos2").transform };
+		herd.movePos[0].position = new Vector3(0, 0, 50);
+		Run("send Herd startDeerRunning", "wait 6");
+		Assert.NotEqual("Running", Deer(2).tag);
+		Assert.True(GameConstants.isGameOver);
+
+		// An animal hit on the way after the others have fled.
+		Run("load Level1", "wait 1");
+		GameConstants.isGameOver = false;
+		Find("fleePoint2").transform.position = new Vector3(0, 0, 90);
+		Run("send Herd startDeerRunning", "wait 6.5");
+		Assert.False(GameConstants.isGameOver);
+		Deer(2).tag = "Hitted";
+		Run("wait 2");
+		Assert.True(GameConstants.isGameOver);
 	}
 
 	[Fact]

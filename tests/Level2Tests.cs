@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
@@ -24,6 +25,8 @@ public class Level2Tests : SceneTest
 		Run("wait 2");
 		Assert.Equal(30, Find("Player").transform.localEulerAngles.z, 1);
 		Assert.True(GameConstants.isGameOver);
+		Assert.Single(Regex.Matches(Printed, "Player attacked"));
+		Assert.Single(Regex.Matches(Printed, "Mission failed"));
 	}
 
 	[Fact]
