@@ -404,6 +404,7 @@ public class WeaponSelectionScript : MonoBehaviour,IGSSInAppPurchases  {
 		// example, gunNum 3 gives index 3, and the strip slides by -48 (3 × 16 units per gun).
 		index = gunNum-1;
 		gunNames.transform.GetChild (0).gameObject.SetActive (false);
+		weaponsLabelButtons[0].transform.GetChild(0).gameObject.SetActive(false);
 		rightNavButton.gameObject.SetActive (true);
 		WeaponSelectionButton_OnClick (1);
 
@@ -472,6 +473,7 @@ public class WeaponSelectionScript : MonoBehaviour,IGSSInAppPurchases  {
 		}
 
 		gunNames.transform.GetChild (index).gameObject.SetActive (false);
+		weaponsLabelButtons[index].transform.GetChild(0).gameObject.SetActive(false);
 		if(index == 0)
 		{
 			leftNavButton.gameObject.SetActive(true);
@@ -568,6 +570,8 @@ public class WeaponSelectionScript : MonoBehaviour,IGSSInAppPurchases  {
 	void resetScene(){
 		gunNames.transform.GetChild (index).gameObject.SetActive (false);
 		gunNames.transform.GetChild (0).gameObject.SetActive (true);
+		weaponsLabelButtons[index].transform.GetChild(0).gameObject.SetActive(false);
+		weaponsLabelButtons[0].transform.GetChild(0).gameObject.SetActive(true);
 		BuyButton.SetActive (false);
 		obj_Cost.SetActive (false);
 		LOCKED.SetActive (false);
@@ -596,11 +600,13 @@ public class WeaponSelectionScript : MonoBehaviour,IGSSInAppPurchases  {
 
 	public void backButton_OnClickListener(GameObject sender)
 	{
-		PlayButtonSound();
 		// Back also commits the currently selected weapon and leaves the screen the same way Play
-		// does.
+		// does, which plays the click and shows the ad on the way to the main menu.
+		bool toLevelSelection = sceneSwitcher.prevSceneName == "LevelSelectionGUI";
 		playButton_OnClickListener(null);
-		ConsoliGSSUtills.showAd (1);
+		if(toLevelSelection) {
+			ConsoliGSSUtills.showAd (1);
+		}
 		
 	}
 
