@@ -59,7 +59,7 @@ public class ZoomAdjuster : MonoBehaviour {
 				OnTouchMoved( touchFinger.position,touchFinger);
 				
 			}
-			else if (touchFinger.phase == TouchPhase.Ended)
+			else if (touchFinger.phase == TouchPhase.Ended || touchFinger.phase == TouchPhase.Canceled)
 			{
 				OnTouchUp(touchFinger.position);
 			}
