@@ -167,10 +167,10 @@ IEnumerator startRunning() {
 				deer.transform.tag = "Running";
 				Enemy t = deer.GetComponent<Enemy>();
 				t.currentAnimation_ = Enemy.CurrentAnimation.RunLoop;
-				// The yaw difference to the player is turned into a small roll; example: 90
-				// degrees times 0.02 gives a 1.8 degree lean, mirrored when the animal faces
-				// right.
-				float val = Mathf.Abs(deer.transform.localEulerAngles.y - GameObject.FindWithTag("Player").transform.localEulerAngles.y);
+				// The yaw difference to the player, the short way round, is turned into a small
+				// roll; example: 90 degrees times 0.02 gives a 1.8 degree lean, mirrored when the
+				// animal faces right.
+				float val = Mathf.Abs(Mathf.DeltaAngle(deer.transform.localEulerAngles.y,GameObject.FindWithTag("Player").transform.localEulerAngles.y));
 				val *= 0.02f;
 				
 				if(deer.GetComponent<Enemy>().facingLeft) {

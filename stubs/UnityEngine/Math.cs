@@ -153,6 +153,12 @@ namespace UnityEngine
 	{
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static float Clamp(float v, float min, float max) { return v < min ? min : v > max ? max : v; }
+		/// <summary>The shortest signed turn from current to target, in degrees.</summary>
+		public static float DeltaAngle(float current, float target)
+		{
+			float d = (target - current) % 360;
+			return d > 180 ? d - 360 : d < -180 ? d + 360 : d;
+		}
 		public static int FloorToInt(float f) { return (int)Math.Floor(f); }
 	}
 }
