@@ -67,7 +67,7 @@ public class Missile : MonoBehaviour {
 				}
 				isDestroyMe = true;
 				
-				audio.PlayOneShot (sound_headHit);
+				AudioSource.PlayClipAtPoint (sound_headHit, transform.position);
 
 				rigidbody.isKinematic = true;
 				if(targetEnemy)

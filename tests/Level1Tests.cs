@@ -76,7 +76,7 @@ public class Level1Tests : SceneTest
 		Assert.True(Find("smoke trail").activeSelf);
 		Run("wait 1.5");
 		Assert.Null(Find("Missile"));
-		Assert.Contains("[sound] Missile: NearExplosionA", Printed);
+		Assert.Contains("[sound] One shot audio: NearExplosionA", Printed);
 		Assert.Equal(0, Find("Detonator(Clone)").GetComponent<DetonatorForce>().power);
 		Assert.NotNull(Find("FPS").GetComponent<iTween>());
 	}

@@ -207,6 +207,15 @@ namespace UnityEngine
 		/// <summary>A sound here is a printed line, so there is nothing left playing to stop.</summary>
 		public void Stop() { }
 		public void PlayOneShot(AudioClip sound) { Console.WriteLine("[sound] " + name + ": " + (sound ? sound.name : "(no clip)")); }
+
+		/// <summary>Plays on an object of its own at the point, which outlives the caller; the printed line is the whole sound, so it goes at once.</summary>
+		public static void PlayClipAtPoint(AudioClip clip, Vector3 position)
+		{
+			GameObject go = new GameObject("One shot audio");
+			go.transform.position = position;
+			go.AddComponent<AudioSource>().PlayOneShot(clip);
+			Object.Destroy(go);
+		}
 	}
 
 	public class Texture2D : Object
