@@ -54,8 +54,7 @@ IEnumerator startMoving(float delay) {
 			// Distance is measured from this controller's position, not from each animal, so walk
 			// time is the same rule for all. Example: 20 units at walkSpeed 4 gives 5 seconds.
 			float walkDis = Vector3.Distance(transform.position,targetPost);
-			float mSpeed = walkSpeed;
-			float walkTime = walkDis/mSpeed;
+			float walkTime = walkDis/walkSpeed;
 			// Every tween calls stopWalking on completion, so the whole group is switched to Idle
 			// each time any one arrives.
 			iTween.MoveTo(currDeer, iTween.Hash("position",targetPost,"time",walkTime,"easetype",iTween.EaseType.linear,"oncomplete","stopWalking","oncompletetarget",gameObject));
@@ -157,7 +156,7 @@ IEnumerator startRunning() {
 					deer.transform.GetChild(0).animation.Play("WalkLoop");
 				
 				}
-			else if(deer.name == "Velociraptor" || deer.name == "Velociraptor"){
+			else if(deer.name == "Velociraptor"){
 					deer.transform.GetChild(0).animation.Play("RunWithAttack");
 				
 				}
@@ -165,8 +164,8 @@ IEnumerator startRunning() {
 				// The Running tag is what showBlood checks to decide that a charging animal is
 				// still alive.
 				deer.transform.tag = "Running";
-				Enemy t = deer.GetComponent<Enemy>();
-				t.currentAnimation_ = Enemy.CurrentAnimation.RunLoop;
+				Enemy enemy = deer.GetComponent<Enemy>();
+				enemy.currentAnimation_ = Enemy.CurrentAnimation.RunLoop;
 				// The yaw difference to the player, the short way round, is turned into a small
 				// roll; example: 90 degrees times 0.02 gives a 1.8 degree lean, mirrored when the
 				// animal faces right.
@@ -254,7 +253,7 @@ void Update () {
 		for(int i = 0;i<deers.Length;i++) {
 		   GameObject deer = deers[i];
 		
-			iTween.Stop((GameObject)deer);
+			iTween.Stop(deer);
 			iTween.Stop(gameObject);
 		}
 		
