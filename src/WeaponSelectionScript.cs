@@ -104,8 +104,8 @@ public class WeaponSelectionScript : MonoBehaviour,IGSSInAppPurchases  {
 		obj_Buy = GameObject.Find("text_Buy");
 		obj_Cost = GameObject.Find("text_Cost");
 		text_Cost = obj_Cost.GetComponent<TextMesh>();
-		text_total_cash = (GameObject.Find("text_total_cash")).GetComponent<TextMesh>();
-		text_rank = (GameObject.Find("text_total_rank")).GetComponent<TextMesh>();
+		text_total_cash = GameObject.Find("text_total_cash").GetComponent<TextMesh>();
+		text_rank = GameObject.Find("text_total_rank").GetComponent<TextMesh>();
 
 		totalCash = PlayerPrefs.GetInt("totalcash");
 		text_total_cash.text = totalCash.ToString("n0");
@@ -116,7 +116,7 @@ public class WeaponSelectionScript : MonoBehaviour,IGSSInAppPurchases  {
 		// Prefs keys are "weapon0" to "weaponN-1", matching positions in weaponsArray.
 		for(var i = 0 ; i < weaponsArray.Length;i++)
 		{
-			if(PlayerPrefs.GetInt("weapon" + (i))  == 0)
+			if(PlayerPrefs.GetInt("weapon" + i)  == 0)
 			{
 				isUnlockAll = false;
 			}
@@ -492,7 +492,7 @@ public class WeaponSelectionScript : MonoBehaviour,IGSSInAppPurchases  {
 			BuyButton.SetActive(false);
 			obj_Cost.SetActive(false);
 			LOCKED.SetActive(false);
-			lastSelectedIndex = (index);
+			lastSelectedIndex = index;
 			PlayerPrefs.SetString("Selected Gun",weaponsArray[index].name);
 		}
 		weaponsArray[index].transform.localEulerAngles = Vector3.zero;
