@@ -6,7 +6,7 @@ public class Missile : MonoBehaviour {
 	private GameObject targetEnemy;
 	private bool isDestroyMe = false;
 	private AudioSource audio_fire;
-	private AudioClip sound_headHit;
+	private AudioClip sound_explosion;
 
 	public GameObject prefab_detonator;
 	public GameObject smoke_trail;
@@ -17,9 +17,9 @@ public class Missile : MonoBehaviour {
 	void Start () {
 		cam = transform.GetChild(1).GetComponent<Camera>();
 
-		sound_headHit = (AudioClip)Resources.Load("Sound/NearExplosionA", typeof(AudioClip));
+		sound_explosion = (AudioClip)Resources.Load("Sound/NearExplosionA", typeof(AudioClip));
 		audio_fire = transform.gameObject.AddComponent<AudioSource> ();
-		audio_fire.clip = sound_headHit;
+		audio_fire.clip = sound_explosion;
 		audio_fire.playOnAwake = false;
 		audio_fire.Stop ();
 		audio_fire.loop = false;
@@ -67,7 +67,7 @@ public class Missile : MonoBehaviour {
 				}
 				isDestroyMe = true;
 				
-				AudioSource.PlayClipAtPoint (sound_headHit, transform.position);
+				AudioSource.PlayClipAtPoint (sound_explosion, transform.position);
 
 				rigidbody.isKinematic = true;
 				if(targetEnemy)
