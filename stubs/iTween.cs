@@ -89,7 +89,7 @@ public class iTween : MonoBehaviour
 		return (float)(Math.Pow(2, -10 * p) * Math.Sin((p * 10 - 0.75) * 2 * Math.PI / 3) + 1);
 	}
 
-	static float Angle(float a, float b, float e) { return a + ((b - a) % 360 + 540) % 360 * e - 180 * e; }
+	static float Angle(float a, float b, float e) { return a + Mathf.DeltaAngle(a, b) * e; }
 
 	void Update()
 	{
